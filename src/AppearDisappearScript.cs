@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AppearDisappearScript : MonoBehaviour
+{
+	public void Appear()
+	{
+		gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BombScript : MonoBehaviour
+{
+	public bool TriggerFire;
+	public LayerMask layerMask;
+}

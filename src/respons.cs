@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class respons
+{
+	public Dictionary<string, string> Response;
+}
