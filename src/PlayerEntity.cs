@@ -200,8 +200,8 @@ public class PlayerEntity : Entity
 	public GameObject[] rocketControllers;
 
 	/// <summary>
-	/// Never reset, so every rocket model built takes the next rocketControllers entry. A second
-	/// call to HeliView continues from where the last one stopped.
+	/// Each rocket model built takes the next rocketControllers entry; HeliView starts again from
+	/// the first.
 	/// </summary>
 	private int rocketInitializationIterator;
 
@@ -215,17 +215,20 @@ public class PlayerEntity : Entity
 			DynamicWeapons = new List<GameObject> ();
 		else
 		{
-			// The list is not cleared after Destroy, so the destroyed entries remain in it.
 			foreach (GameObject g in DynamicWeapons) 
 			{
 				Destroy (g);
 			}
+			DynamicWeapons.Clear ();
 		}
 
+		// The controllers are taken off the old models, which are destroyed with their children.
 		foreach (GameObject g in rocketControllers) 
 		{
 			g.SetActive (false);
+			g.transform.parent = transform;
 		}
+		rocketInitializationIterator = 0;
 
 		StoreUIManager.StoreHeliType helicopter = heli;
 		GameObject bomb = null;
@@ -581,6 +584,7 @@ public class PlayerEntity : Entity
 			go.transform.Rotate (90, 0, 0);
 			bombFired++;
 			Constant.getSoundManager ().playSound (Constant.Sounds.FIRE3);
+			startBombFlash ();
 		}
 	}
 
@@ -604,11 +608,21 @@ public class PlayerEntity : Entity
 						bs.rigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ; 
 						bombFired++;
 						Constant.getSoundManager ().playSound (Constant.Sounds.FIRE3);
+						startBombFlash ();
 		}
 	}
 
 	public LayerMask bombLayerMask;
 	bool isFlashing;
+
+	void startBombFlash()
+	{
+		if (!isFlashing) {
+			isFlashing = true;
+			StartCoroutine (bombFlash ());
+		}
+	}
+
 	/// <summary>
 	/// Ramps the directional light under "Root" up to bombMaxGlowIntesity and back at
 	/// bombGlowIntensitySpeed per second. At 1.4 per second, a rise of 0.7 takes about half a

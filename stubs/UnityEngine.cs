@@ -298,7 +298,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (Object o in map.Values)
-				if (o is Component) World.CopyFields(o, map);
+				if (o is Component && !(o is Transform)) World.CopyFields(o, map);
 			World.Refresh(copy);
 			return map[original];
 		}
@@ -311,10 +311,16 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
+			Object[] all = FindObjectsOfType(typeof(T));
+			return all.Length > 0 ? (T)all[0] : null;
+		}
+
+		public static Object[] FindObjectsOfType(System.Type type)
+		{
+			List<Object> found = new List<Object>();
 			foreach (GameObject g in World.Live())
-				foreach (Component c in g.components)
-					if (c is T) return (T)(Object)c;
-			return null;
+				found.AddRange(g.components.FindAll(c => type.IsInstanceOfType(c)));
+			return found.ToArray();
 		}
 	}
 
