@@ -95,8 +95,8 @@ public class BossComponentsMovement : MonoBehaviour {
 
 	IEnumerator ActivateTank(){
 		// The next pair activates only when both tanks of the current pair have health at or below
-		// zero; with an odd tank count the last pair's second tank index is out of range.
-		if (isFirstTimeTank || (tanks[currentTank].GetComponent<HealthController>().health <= 0 && tanks[currentTank + 1].GetComponent<HealthController>().health <= 0)) {
+		// zero; with an odd tank count the last pair has only one.
+		if (isFirstTimeTank || (tanks[currentTank].GetComponent<HealthController>().health <= 0 && (currentTank + 1 >= tanks.Length || tanks[currentTank + 1].GetComponent<HealthController>().health <= 0))) {
 			if (tankIndex >= tanks.Length) {
 				yield return new WaitForSeconds (5);
 			} else {
@@ -158,9 +158,9 @@ public class BossComponentsMovement : MonoBehaviour {
 	}
 
 	IEnumerator ActivateBoss() {
-		// The boss becomes hittable only once exactly eight enemies are left; the equality check
-		// makes that moment easy to skip over.
-		if (activateTurn >= 4 && Scorecard.GetInstance ().EnemiesKilled == Scorecard.GetInstance ().TotalEnemies - 8) {
+		// The boss becomes hittable once eight enemies or fewer are left, even when several die
+		// in one frame.
+		if (activateTurn >= 4 && Scorecard.GetInstance ().EnemiesKilled >= Scorecard.GetInstance ().TotalEnemies - 8) {
 			boss.GetComponent<HealthController>().noHit = false;
 			for(int i=0;i<bossGuns.Length;i++)
 			{

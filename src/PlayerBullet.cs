@@ -532,6 +532,7 @@ public class PlayerBullet: Entity
 				// The laser top sits 86.1 units above its pivot. When an enemy is above that, Y
 				// scale becomes the gap divided by the collider height, and the laser only ever
 				// shrinks here.
+				inCollider = true;
 				var lazerTopY = this.transform.position.y + 86.1f;
 				var collidedEnemyY = colObject.transform.position.y;
 				if (collidedEnemyY > lazerTopY)

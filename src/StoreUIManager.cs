@@ -307,7 +307,6 @@ public class StoreUIManager : UIManagerComponent
         {
             PriceDiscountSticker.SetActive(false);
             PriceDiscountSticker1.SetActive(false);
-            FindObjectOfType<UIManager>().SetPromoButton();
             if (currentPromoTime > 0)
             {
                 // -1 * 100 / 2 evaluates as -100 / 2 = -50, matching the displayed price.
@@ -325,6 +324,8 @@ public class StoreUIManager : UIManagerComponent
 
 		
 		PlayerPreferenceManager.SetHeliBought(SelectedHeli);
+		if (SelectedHeli == StoreHeliType.KAWASAKI)
+			FindObjectOfType<UIManager>().SetPromoButton();
 		// Starts the readiness wait, so a just-bought helicopter shows Rush instead of Select
 		// until the timer clears.
 		TimerPreference.SetHeliBuyTimer((int)SelectedHeli);
