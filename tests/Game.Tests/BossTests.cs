@@ -70,7 +70,7 @@ public class BossTests : GameTest
 		Assert.True(tanks[2].GetComponentInChildren<AIController>().enable);
 		Kill(tanks[2], l.bulletPrefab);
 		Run(5.5f, 0.1f);
-		Assert.DoesNotContain("Exception");
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]

@@ -126,7 +126,6 @@ public class BulletTests : GameTest
 		Vector3 at = r.transform.position;
 		Run(1);
 		Assert.Equal(25, Vector3.Distance(at, r.transform.position), 0);
-		Constant.CURRENT_LVL = 1;
 	}
 
 	[Fact]

@@ -19,6 +19,9 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll();
 		Constant.IsSeaLevel = Constant.IS_BOSS_LEVEL = Constant.IsShowingPause = Constant.playWithOneTimeChopperOffer = false;
 		Constant.SHEILD_INVETORY_COUNT = Constant.enemyDeathStreek = 0;
+		Constant.CURRENT_LVL = 1;
+		Constant.GAME_TIMESCALE = 1;
+		Input.acceleration = Vector3.zero;
 		Constants.AirStrikePressed = Constants.MissilePressed = Constants.RocketPressed = false;
 		Scorecard.GetInstance().EnemiesKilled = 0;
 		GAEventLogger.MainGameFlow = "";

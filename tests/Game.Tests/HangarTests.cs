@@ -210,6 +210,5 @@ public class HangarTests : GameTest
 		h.ui.GotoMainMenu();
 		Assert.False(Constant.IsShowingPause || pause.gameObject.activeSelf);
 		Assert.True(h.mainMenu.gameObject.activeSelf);
-		Constant.GAME_TIMESCALE = 1;
 	}
 }

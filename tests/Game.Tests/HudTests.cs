@@ -144,7 +144,6 @@ public class HudTests : GameTest
 		Input.acceleration = new Vector3(5, -5, -1);
 		Run(1);
 		Near(new Vector3(50, -30, -10), l.player.transform.position);
-		Input.acceleration = Vector3.zero;
 	}
 
 	[Fact]
