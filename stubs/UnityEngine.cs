@@ -475,6 +475,7 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public int childCount { get { return children.Count; } }
+		public Transform root { get { return parent == null ? this : parent.root; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)

@@ -32,10 +32,11 @@ public static class Program
 	static string Level(Scenes.Level l)
 	{
 		Copter3DHUDHandler hud = l.hud;
-		return string.Format("player at {0}, health {1}, bullets {2}/{3}, rockets {4}/{5}, missile bar {6:F2}, airstrike bar {7:F2}, bombs left {8}, bullets flying {9}, camera z {10:F1}",
+		return string.Format("player at {0}, health {1}, bullets {2}/{3}, rockets {4}/{5}, missile bar {6:F2}, airstrike bar {7:F2}, bombs left {8}, bullets flying {9}, camera z {10:F1}, enemies killed {11}/{12}",
 			l.player.transform.position, l.playerHealth.getCurrentHealth(), hud.bulletCannon.currentCount, hud.bulletCannon.clipSize,
 			hud.rocketCannon.currentCount, hud.rocketCannon.clipSize, hud.MissileloadBar.Value, hud.AirCraftreloadBar.Value,
-			l.player.getBombCount(), Object.FindObjectsOfType(typeof(PlayerBullet)).Length, l.cameraRig.transform.position.z);
+			l.player.getBombCount(), Object.FindObjectsOfType(typeof(PlayerBullet)).Length, l.cameraRig.transform.position.z,
+			Scorecard.GetInstance().EnemiesKilled, Scorecard.GetInstance().TotalEnemies);
 	}
 
 	public static void Main()

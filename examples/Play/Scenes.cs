@@ -295,25 +295,28 @@ public static class Scenes
 		l.bossFight = Make<BossComponentsMovement>("BossFight", scene);
 		l.boss = Enemy("Boss", l.bossFight.gameObject, new Vector3(0, 0, 300), l.enemyBulletPrefab, 500);
 		l.boss.noHit = true;
+		l.boss.collider.enabled = true;
 		l.boss.gameObject.AddComponent<BaseBossScript>().Root = l.root;
 		l.boss.gameObject.AddComponent<BossExplosion>().Explosion = Make("Explosion", l.boss.gameObject, false);
 		l.bossFight.boss = l.boss.gameObject;
 		l.bossFight.bossGuns = new GameObject[] { Enemy("BossGun", l.boss.gameObject, new Vector3(0, 5, 300), l.enemyBulletPrefab, 50).gameObject };
-		l.tanks = new HealthController[2];
-		l.turrets = new HealthController[2];
-		for (int i = 0; i < 2; i++)
+		l.tanks = new HealthController[4];
+		l.turrets = new HealthController[4];
+		l.bossFight.tanks = new GameObject[4];
+		l.bossFight.turrets = new GameObject[4];
+		for (int i = 0; i < 4; i++)
 		{
-			l.tanks[i] = Enemy("Tank" + i, l.bossFight.gameObject, new Vector3(-40 + 80 * i, -20, 250), l.enemyBulletPrefab, 30);
+			l.tanks[i] = Enemy("Tank" + i, l.bossFight.gameObject, new Vector3(-40 + 80 * (i % 2), -20, 250 + 20 * (i / 2)), l.enemyBulletPrefab, 30);
 			Make<LookAtScript>("Turret", l.tanks[i].gameObject);
-			l.turrets[i] = Enemy("Turret" + i, l.bossFight.gameObject, new Vector3(-20 + 40 * i, -20, 280), l.enemyBulletPrefab, 30);
+			l.turrets[i] = Enemy("Turret" + i, l.bossFight.gameObject, new Vector3(-20 + 40 * (i % 2), -20, 280 + 20 * (i / 2)), l.enemyBulletPrefab, 30);
+			l.bossFight.tanks[i] = l.tanks[i].gameObject;
+			l.bossFight.turrets[i] = l.turrets[i].gameObject;
 		}
-		l.bossFight.tanks = new GameObject[] { l.tanks[0].gameObject, l.tanks[1].gameObject };
-		l.bossFight.turrets = new GameObject[] { l.turrets[0].gameObject, l.turrets[1].gameObject };
 		l.bossFight.targetPosition1 = Make("Target1", scene);
 		l.bossFight.targetPosition1.transform.position = new Vector3(-20, -20, 150);
 		l.bossFight.targetPosition2 = Make("Target2", scene);
 		l.bossFight.targetPosition2.transform.position = new Vector3(20, -20, 150);
-		Scorecard.GetInstance().TotalEnemies = 5;
+		Scorecard.GetInstance().TotalEnemies = scene.GetComponentsInChildren<HealthController>().Length;
 
 		l.carrier = Make<CarrierMovement>("Carrier", scene);
 		l.carrier.targets = Make("AirCareerTargets", scene);

@@ -13,19 +13,11 @@ public class BossTests : GameTest
 		}
 	}
 
-	static HealthController[] Four(HealthController[] two)
-	{
-		return new[] { two[0], two[1], Object.Instantiate(two[0], two[0].transform.position, Quaternion.identity) as HealthController, Object.Instantiate(two[1], two[1].transform.position, Quaternion.identity) as HealthController };
-	}
-
 	[Fact]
-	public void TanksThenTurretsComeInPairsAndTheBossOpensWithEightLeft()
+	public void TanksThenTurretsComeInPairsThenTheBossOpensAndItsDeathWinsTheLevel()
 	{
 		Scenes.Level l = Scenes.BuildLevel();
-		HealthController[] tanks = Four(l.tanks), turrets = Four(l.turrets);
-		l.bossFight.tanks = System.Array.ConvertAll(tanks, t => t.gameObject);
-		l.bossFight.turrets = System.Array.ConvertAll(turrets, t => t.gameObject);
-		Scorecard.GetInstance().TotalEnemies = 14;
+		HealthController[] tanks = l.tanks, turrets = l.turrets;
 		World.Frame(0.1f);
 		Assert.True(tanks[0].GetComponentInChildren<AIController>().enable && tanks[1].GetComponentInChildren<LookAtScript>().enable);
 		Assert.True(tanks[1].GetComponent<BoxCollider>().enabled && tanks[0].transform.FindChild("Arrow").gameObject.activeSelf);
@@ -46,22 +38,22 @@ public class BossTests : GameTest
 		Assert.False(turrets[2].GetComponentInChildren<AIController>().enable);
 		Kill(turrets[0], l.bulletPrefab);
 		Kill(turrets[1], l.bulletPrefab);
+		World.Frame(0.1f);
+		Assert.True(l.boss.noHit);
 		Run(5.3f, 0.1f);
 		Assert.True(turrets[3].GetComponentInChildren<AIController>().enable);
-		Assert.True(l.boss.noHit);
-		Kill(tanks[2], l.bulletPrefab);
-		Kill(tanks[3], l.bulletPrefab);
-		World.Frame(0.1f);
-		Assert.Equal(6, Scorecard.GetInstance().EnemiesKilled);
 		Assert.False(l.boss.noHit);
 		Assert.True(l.bossFight.bossGuns[0].GetComponentInChildren<AIController>().enable);
+		Kill(l.boss, l.bulletPrefab);
+		Run(2.1f);
+		Assert.True(l.root.LevelCompleteScreen.activeSelf && l.root.isWon);
 	}
 
 	[Fact]
 	public void AnOddTankLeavesTheFightGoingOn()
 	{
 		Scenes.Level l = Scenes.BuildLevel();
-		HealthController[] tanks = Four(l.tanks);
+		HealthController[] tanks = l.tanks;
 		l.bossFight.tanks = new[] { tanks[0].gameObject, tanks[1].gameObject, tanks[2].gameObject };
 		Run(5.3f, 0.1f);
 		Kill(tanks[0], l.bulletPrefab);
@@ -71,6 +63,32 @@ public class BossTests : GameTest
 		Kill(tanks[2], l.bulletPrefab);
 		Run(5.5f, 0.1f);
 		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
+	[Fact]
+	public void AKilledEnemyStopsFiringAndIsNoLongerATarget()
+	{
+		Scenes.Level l = Level();
+		Kill(l.tanks[0], l.bulletPrefab);
+		Kill(l.tanks[1], l.bulletPrefab);
+		Run(4.5f);
+		Assert.DoesNotContain(Object.FindObjectsOfType(typeof(PlayerBullet)), b => !((PlayerBullet)b).isPlayerBullet);
+		Assert.DoesNotContain(l.tanks[0].gameObject, GameObject.FindGameObjectsWithTag("enemy"));
+		Assert.False(l.tanks[1].collider.enabled);
+	}
+
+	[Fact]
+	public void TheAirstrikesBombHurtsEveryEnemyABulletCouldHitThenGoesAway()
+	{
+		Scenes.Level l = Level();
+		l.hud.AircraftButton();
+		Run(0.9f);
+		Assert.Equal(30, l.tanks[0].health);
+		Run(0.2f);
+		Assert.Equal(new[] { -20f, -20f, 30f, 30f, 500f }, new[] { l.tanks[0].health, l.tanks[1].health, l.tanks[2].health, l.turrets[0].health, l.boss.health });
+		Assert.Equal(2, Scorecard.GetInstance().EnemiesKilled);
+		Assert.Empty(Object.FindObjectsOfType(typeof(BombScript)));
+		Assert.Null(GameObject.Find("BombSTARTER(Clone)"));
 	}
 
 	[Fact]

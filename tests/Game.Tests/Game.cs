@@ -54,7 +54,8 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>
 	/// A saved player through the tutorial with the KAWASAKI, STARTER rockets and bombs, a bomb in
-	/// the first extra slot and a rocket pod in the second.
+	/// the first extra slot and a rocket pod in the second, in a level that has run two frames, so the
+	/// display rockets have started as they have in play.
 	/// </summary>
 	protected static Scenes.Level Level(int heli = 1)
 	{
@@ -66,7 +67,7 @@ public abstract class GameTest : IDisposable
 		Save("ExtraSlot0", (int)WorkshopUIManager.ExtraSlot.BOMB);
 		Save("ExtraSlot1", (int)WorkshopUIManager.ExtraSlot.ROCKET);
 		Scenes.Level l = Scenes.BuildLevel();
-		World.Frame(0.02f);
+		Run(0.04f);
 		return l;
 	}
 }
