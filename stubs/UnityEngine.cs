@@ -13,13 +13,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (Vector3)a == (Vector3)b; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -37,9 +30,7 @@ namespace UnityEngine
 		public void Normalize() { this = normalized; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return Dot(d, d) < 9.99999944E-11f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -168,7 +159,6 @@ namespace UnityEngine
 			float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
 			return new Quaternion(x / m, y / m, z / m, w / m);
 		}
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public static class Mathf
@@ -205,7 +195,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random();
 		/// <summary>The top is excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	public static class Time
@@ -242,19 +231,16 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 size;
+		public Bounds(Vector3 size) { this.size = size; }
 	}
 
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
+	public enum RigidbodyConstraints { FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
@@ -278,7 +264,6 @@ namespace UnityEngine
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
@@ -337,7 +322,6 @@ namespace UnityEngine
 			World.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -470,7 +454,7 @@ namespace UnityEngine
 			get { return parent == null ? localRotation : parent.rotation * localRotation; }
 			set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -543,7 +527,7 @@ namespace UnityEngine
 			get
 			{
 				BoxCollider box = this as BoxCollider;
-				return new Bounds(transform.position, box == null ? Vector3.zero : Vector3.Scale(box.size, transform.lossyScale));
+				return new Bounds(box == null ? Vector3.zero : Vector3.Scale(box.size, transform.lossyScale));
 			}
 		}
 	}
