@@ -55,9 +55,8 @@ public class CarrierMovement : MonoBehaviour {
 			MovementTimer += Time.deltaTime;
 			transform.position = Vector3.Lerp(IP, FP, MovementTimer/MoveTime);	
 		} else {
-				// The same target can be picked again; then the zero distance gives LookRotation a
-				// zero vector.
-				index = Random.Range(0, trans.Length);
+				// Another target than the one just reached is picked.
+				index = (index + Random.Range(1, trans.Length)) % trans.Length;
 				IP = transform.position;
 				IR = transform.rotation;
 				RotationTimer = 0;

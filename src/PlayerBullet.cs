@@ -205,7 +205,7 @@ public class PlayerBullet: Entity
 			yield return new WaitForEndOfFrame();
 			// Moves along the bullet's local up axis. While it is more than Z_DISTANCE from
 			// BULLET_Z in depth it also moves forward, so it drifts back toward the bullet plane.
-			gameObject.transform.Translate (transform.up * pX * Time.deltaTime * SPEED_MULTIPLIER);
+			gameObject.transform.Translate (Vector3.up * pX * Time.deltaTime * SPEED_MULTIPLIER);
 			if (Mathf.Abs (BULLET_Z - transform.position.z) > Z_DISTANCE) {
 				gameObject.transform.Translate (Vector3.forward * Time.deltaTime * SPEED_MULTIPLIER);
 			}
@@ -287,6 +287,7 @@ public class PlayerBullet: Entity
 			DetachSpeedIncFactor = 160;
 			speed *= 25;
 		}
+		float detachSpeed = DetachSpeed;
         if(isPlayerBullet)
         {
             Vector3 initialPosition = transform.position;
@@ -300,7 +301,7 @@ public class PlayerBullet: Entity
             {
                 // The detach speed grows every frame by DetachSpeedIncFactor * deltaTime, which
                 // gives the launch an ease-in.
-                transform.Translate(Vector3.forward * Time.deltaTime * (DetachSpeed += DetachSpeedIncFactor* Time.deltaTime));
+                transform.Translate(Vector3.forward * Time.deltaTime * (detachSpeed += DetachSpeedIncFactor* Time.deltaTime));
                 yield return new WaitForEndOfFrame();
             }
         }
@@ -311,7 +312,7 @@ public class PlayerBullet: Entity
             transform.rotation =Quaternion.LookRotation(TargetPlane.transform.position - this.transform.position);
 			while(Vector3.Distance(initialPosition, transform.position) < DetachDistance)
             {
-                transform.Translate(Vector3.forward * Time.deltaTime * (DetachSpeed += DetachSpeedIncFactor* Time.deltaTime));
+                transform.Translate(Vector3.forward * Time.deltaTime * (detachSpeed += DetachSpeedIncFactor* Time.deltaTime));
                 yield return new WaitForEndOfFrame();
             }
         }

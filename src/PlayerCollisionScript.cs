@@ -111,6 +111,12 @@ public class PlayerCollisionScript : MonoBehaviour
 		else if (colObject.gameObject.GetComponent<EnemyScript>() != null)
 		{
             CurrentHealth -= EnemyHitDamage;
+            if (CurrentHealth <= 0)
+            {
+                playerdiesound();
+                Root.isWon = false;
+                Root.showLevelFailCompleteScreen();
+            }
 		}
     }
 
@@ -172,6 +178,12 @@ public class PlayerCollisionScript : MonoBehaviour
         } else if (colObject.gameObject.GetComponent<EnemyScript>() != null && HasBeenThroughTutorial)
         {
             CurrentHealth -= EnemyHitDamage;
+            if (CurrentHealth <= 0)
+            {
+                playerdiesound();
+                Root.isWon = false;
+                Root.showLevelFailCompleteScreen();
+            }
         }
     }
 	

@@ -157,7 +157,8 @@ public class PlayerEntity : Entity
 	}
 	/// <summary>
 	/// Walks extra slots 0 to numSlots-1. Each BOMB slot adds one bomb; each ROCKET slot turns the
-	/// ExtraSlots child with the same index into a rocket cannon.
+	/// ExtraSlots child with the same index into a rocket cannon. A slot whose weapon is NONE adds
+	/// nothing.
 	/// </summary>
 	private void EnableAndSetExtraPods(GameObject helicopter, int numSlots, StoreUIManager.StoreHeliType selected)
 	{
@@ -168,9 +169,9 @@ public class PlayerEntity : Entity
 			// Slot index i becomes SlotType by its numeric value, so SLOT1..SLOTn must be numbered
 			// 0..n-1.
 			WorkshopUIManager.SlotType type = (WorkshopUIManager.SlotType) System.Enum.ToObject(typeof(WorkshopUIManager.SlotType), i);
-			if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.BOMB )
+			if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.BOMB && PlayerPreferenceManager.GetSelectedBomb() != WorkshopUIManager.BombType.NONE )
 				BombCount++;
-			else if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.ROCKET )
+			else if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.ROCKET && PlayerPreferenceManager.GetSelectedRocket() != WorkshopUIManager.RocketType.NONE )
 			{
 				Cannon secondary_cannon = extraSlots.transform.GetChild(i).GetComponent<Cannon>();
 				secondary_cannon.bulletPrefabS = secondary_cannon.bulletPrefab = misslePrefabs[(int)PlayerPreferenceManager.GetSelectedRocket()];
@@ -241,8 +242,8 @@ public class PlayerEntity : Entity
 
 		switch(helicopter)
 		{
-		// For APACHE, slots 2 to 4 are built whenever slot 1 is not NONE. Any slot that isn't BOMB
-		// gets a rocket model.
+		// For APACHE, slots 2 to 4 are built whenever slot 1 is not NONE. A BOMB or ROCKET slot gets
+		// the selected weapon's model; with that weapon NONE, the slot stays empty.
 		case StoreUIManager.StoreHeliType.APACHE:
 			
 			for (int i = 0; i < Apache_RegularSlot.Length; i++) 
@@ -269,7 +270,7 @@ public class PlayerEntity : Entity
 			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.NONE)
 				break;
 
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(bomb, Apache_BombExtraSlot [i].transform.position, Apache_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -280,7 +281,7 @@ public class PlayerEntity : Entity
 
 				DynamicWeapons.Add(emptyGO);
 				
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(rocket, Apache_MissleExtraSlot [i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -296,7 +297,7 @@ public class PlayerEntity : Entity
 			}
 
 
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(bomb, Apache_BombExtraSlot [i].transform.position, Apache_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -306,7 +307,7 @@ public class PlayerEntity : Entity
 				emptyGO.transform.localScale = Apache_BombExtraSlot [i].transform.localScale;
 				
 				DynamicWeapons.Add(emptyGO);
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(rocket, Apache_MissleExtraSlot [i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -321,7 +322,7 @@ public class PlayerEntity : Entity
 				rocketInitializationIterator++;
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 2;
 				var emptyGO = Instantiate(bomb, Apache_BombExtraSlot [i].transform.position, Apache_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -331,7 +332,7 @@ public class PlayerEntity : Entity
 				emptyGO.transform.localScale = Apache_BombExtraSlot [i].transform.localScale;
 				
 				DynamicWeapons.Add(emptyGO);
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT3) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 2;
 				var emptyGO = Instantiate(rocket, Apache_MissleExtraSlot [i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -346,7 +347,7 @@ public class PlayerEntity : Entity
 				rocketInitializationIterator++;
 			}
 
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 3;
 				var emptyGO = Instantiate(bomb, Apache_BombExtraSlot [i].transform.position, Apache_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -356,7 +357,7 @@ public class PlayerEntity : Entity
 				emptyGO.transform.localScale = Apache_BombExtraSlot [i].transform.localScale;
 				
 				DynamicWeapons.Add(emptyGO);
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT4) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 3;
 				var emptyGO = Instantiate(rocket, Apache_MissleExtraSlot [i].transform.position, Apache_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -395,7 +396,7 @@ public class PlayerEntity : Entity
 			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.NONE)
 				break;
 			
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(bomb, Kawasaki_BombExtraSlot [i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -406,7 +407,7 @@ public class PlayerEntity : Entity
 				
 				DynamicWeapons.Add(emptyGO);
 				
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(rocket, Kawasaki_MissleExtraSlot [i].transform.position, Kawasaki_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -422,7 +423,7 @@ public class PlayerEntity : Entity
 			}
 			
 			
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(bomb, Kawasaki_BombExtraSlot [i].transform.position, Kawasaki_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -432,7 +433,7 @@ public class PlayerEntity : Entity
 				emptyGO.transform.localScale = Kawasaki_BombExtraSlot [i].transform.localScale;
 				
 				DynamicWeapons.Add(emptyGO);
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(rocket, Kawasaki_MissleExtraSlot [i].transform.position, Kawasaki_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -471,7 +472,7 @@ public class PlayerEntity : Entity
 			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.NONE)
 				break;
 			
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(bomb, Hind_BombExtraSlot [i].transform.position, Hind_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -482,7 +483,7 @@ public class PlayerEntity : Entity
 				
 				DynamicWeapons.Add(emptyGO);
 				
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT1) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 0;
 				var emptyGO = Instantiate(rocket, Hind_MissleExtraSlot [i].transform.position, Hind_MissleExtraSlot[i].transform.rotation) as GameObject;
@@ -498,7 +499,7 @@ public class PlayerEntity : Entity
 			}
 			
 			
-			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB)
+			if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.BOMB && bomb != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(bomb, Hind_BombExtraSlot [i].transform.position, Hind_BombExtraSlot[i].transform.rotation) as GameObject;
@@ -508,7 +509,7 @@ public class PlayerEntity : Entity
 				emptyGO.transform.localScale = Hind_BombExtraSlot [i].transform.localScale;
 				
 				DynamicWeapons.Add(emptyGO);
-			}else
+			}else if(PlayerPreferenceManager.GetExtraSlot(WorkshopUIManager.SlotType.SLOT2) == WorkshopUIManager.ExtraSlot.ROCKET && rocket != null)
 			{
 				int i = 1;
 				var emptyGO = Instantiate(rocket, Hind_MissleExtraSlot [i].transform.position, Hind_MissleExtraSlot[i].transform.rotation) as GameObject;

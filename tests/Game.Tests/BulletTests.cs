@@ -49,7 +49,7 @@ public class BulletTests : GameTest
 		PlayerBullet angled = ObjectPool.Spawn(l.enemyBulletPrefab, new Vector3(0, 0, -5));
 		angled.setAngleAndShoot(1, 30);
 		World.Frame(0.1f);
-		Assert.Equal(8, Vector3.Distance(new Vector3(0, 0, -5), angled.transform.position), 3);
+		Near(new Vector3(0, 6.928f, -9), angled.transform.position);
 		PlayerBullet laser = ObjectPool.Spawn(l.enemyBulletPrefab, new Vector3(1, 2, 3));
 		laser.setAngleAndShootLaser(30);
 		World.Frame(0.1f);

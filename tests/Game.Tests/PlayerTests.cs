@@ -36,9 +36,12 @@ public class PlayerTests : GameTest
 		Assert.Equal(1, p.getBombCount());
 		World.Clear();
 		PlayerPrefs.SetInt("SelectedRocket", (int)WorkshopUIManager.RocketType.NONE);
+		PlayerPrefs.SetInt("SelectedBomb", (int)WorkshopUIManager.BombType.NONE);
 		Scenes.Level l = Scenes.BuildLevel();
 		World.Frame(0.02f);
 		Assert.Empty(l.player.rockets.cannons);
+		Assert.Equal(0, l.player.getBombCount());
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
@@ -55,9 +58,13 @@ public class PlayerTests : GameTest
 		p.HeliView(Heli.APACHE);
 		World.Frame(0.02f);
 		Assert.True(old == null);
-		Assert.Equal(6, p.DynamicWeapons.Count);
+		Assert.Equal(5, p.DynamicWeapons.Count);
 		Assert.All(p.DynamicWeapons, g => Assert.Same(p.HeliParent[3], g.transform.parent));
-		Assert.Equal(5, System.Array.FindAll(p.rocketControllers, c => c != null && c.activeSelf && p.DynamicWeapons.Contains(c.transform.parent.gameObject)).Length);
+		Assert.Equal(4, System.Array.FindAll(p.rocketControllers, c => c != null && c.activeSelf && p.DynamicWeapons.Contains(c.transform.parent.gameObject)).Length);
+		PlayerPrefs.SetInt("SelectedRocket", (int)WorkshopUIManager.RocketType.NONE);
+		PlayerPrefs.SetInt("SelectedBomb", (int)WorkshopUIManager.BombType.NONE);
+		p.HeliView(Heli.KAWASAKI);
+		Assert.Empty(p.DynamicWeapons);
 	}
 
 	[Fact]
@@ -173,6 +180,23 @@ public class PlayerTests : GameTest
 		Assert.True(l.root.LevelFailScreen.activeSelf);
 		Assert.False(l.root.isWon);
 		Assert.Equal(3, PlayerPreferenceManager.GetGold());
+	}
+
+	[Fact]
+	public void TouchingAnEnemyBodyWithNoHealthLeftFailsTheLevel()
+	{
+		Scenes.Level l = Level();
+		PlayerCollisionScript c = l.playerHealth;
+		EnemyScript enemy = Scenes.Make("Enemy").AddComponent<EnemyScript>();
+		enemy.gameObject.AddComponent<BoxCollider>();
+		c.damagePlayer(99.9f);
+		c.OnTriggerStay(enemy.collider);
+		Assert.True(l.root.LevelFailScreen.activeSelf);
+		Assert.Contains("play PLAYERDIE", log.ToString());
+		l.root.LevelFailScreen.SetActive(false);
+		c.OnTriggerEnter(enemy.collider);
+		Assert.True(l.root.LevelFailScreen.activeSelf);
+		Assert.False(l.root.isWon);
 	}
 
 	[Fact]
