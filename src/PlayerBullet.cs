@@ -118,8 +118,6 @@ public class PlayerBullet: Entity
 	public void setAngleAndShoot(float pSpeed, float pAngle)
 	{
 		transform.localRotation = Quaternion.Euler(-1 * pAngle, 0, 0);
-		var currentLocalPosition = this.transform.localPosition;
-        this.transform.localPosition = new Vector3(currentLocalPosition.x, currentLocalPosition.y, currentLocalPosition.z);
 		StartCoroutine(shoot(pSpeed, 0));
 	}
 
@@ -148,7 +146,6 @@ public class PlayerBullet: Entity
 	
 	public void startFollowShot(GameObject pTarget, float speed, float tol)
 	{
-		var currentLocalPosition = this.transform.localPosition;
 		TargetPlane = pTarget;
 		X_SPEED = speed;
 		Y_SPEED = speed;
@@ -193,7 +190,6 @@ public class PlayerBullet: Entity
 		}
 
 
-		var currentLocalPosition = this.transform.localPosition;
 		TargetPlane = pTarget;
 		StartCoroutine(followShot3D(speed));
 	}
@@ -463,11 +459,11 @@ public class PlayerBullet: Entity
 		// bSpeed 50 gives a curve parameter change of 1 per second, so one full pass of the curve
 		// takes a second.
 		this.BezierSpeed = bSpeed / 50;
-		StartCoroutine (testBiezer ());
+		StartCoroutine (curveShot ());
 		
 	}
 
-	IEnumerator testBiezer()
+	IEnumerator curveShot()
 	{
 		while(true)
 		{
@@ -483,8 +479,7 @@ public class PlayerBullet: Entity
 			}
 			CurveX = (1 - BezierTime) * (1 - BezierTime) * InitPoint.x + 2 * BezierTime * (1 - BezierTime) * ControlPoint.x + BezierTime * BezierTime * EndPoint.x;
 			CurveY = (1 - BezierTime) * (1 - BezierTime) * InitPoint.y + 2 * BezierTime * (1 - BezierTime) * ControlPoint.y + BezierTime * BezierTime * EndPoint.y;
-			// Z is fixed at -5, which matches BULLET_Z.
-			transform.position = new Vector3 (CurveX, CurveY, -5);			
+			transform.position = new Vector3 (CurveX, CurveY, BULLET_Z);			
 		}
 	}
 
