@@ -81,7 +81,6 @@ public class PlayerEntity : Entity
 		else
 			allotedHeli = Constant.CachedSelectedHeli;
 
-		Cannon c = mCannon;
 		{
 			// A player who hasn't been through the gameplay tutorial always gets the APACHE,
 			// overriding both the offer and the cached choice.
@@ -168,7 +167,7 @@ public class PlayerEntity : Entity
 		{
 			// Slot index i becomes SlotType by its numeric value, so SLOT1..SLOTn must be numbered
 			// 0..n-1.
-			WorkshopUIManager.SlotType type = (WorkshopUIManager.SlotType) System.Enum.ToObject(typeof(WorkshopUIManager.SlotType), i);
+			WorkshopUIManager.SlotType type = (WorkshopUIManager.SlotType) i;
 			if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.BOMB && PlayerPreferenceManager.GetSelectedBomb() != WorkshopUIManager.BombType.NONE )
 				BombCount++;
 			else if( PlayerPreferenceManager.GetExtraSlot(type) == WorkshopUIManager.ExtraSlot.ROCKET && PlayerPreferenceManager.GetSelectedRocket() != WorkshopUIManager.RocketType.NONE )
@@ -231,7 +230,6 @@ public class PlayerEntity : Entity
 		}
 		rocketInitializationIterator = 0;
 
-		StoreUIManager.StoreHeliType helicopter = heli;
 		GameObject bomb = null;
 		GameObject rocket = null;
 		if(PlayerPreferenceManager.GetSelectedBomb() != WorkshopUIManager.BombType.NONE)
@@ -240,7 +238,7 @@ public class PlayerEntity : Entity
 		if (PlayerPreferenceManager.GetSelectedRocket () != WorkshopUIManager.RocketType.NONE)
 			rocket = misslePrefabs [(int) PlayerPreferenceManager.GetSelectedRocket()].gameObject;
 
-		switch(helicopter)
+		switch(heli)
 		{
 		// For APACHE, slots 2 to 4 are built whenever slot 1 is not NONE. A BOMB or ROCKET slot gets
 		// the selected weapon's model; with that weapon NONE, the slot stays empty.
