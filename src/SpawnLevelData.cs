@@ -38,8 +38,7 @@ public class SpawnLevelData {
 	public static Transform getPlayerPosition(int level,Transform[] PlayerPositions){
 		// Random.Range with int bounds excludes the upper bound, so any index is valid, but an
 		// empty array throws.
-		Transform t = PlayerPositions[UnityEngine.Random.Range(0,PlayerPositions.Length)];
-		return t;
+		return PlayerPositions[UnityEngine.Random.Range(0,PlayerPositions.Length)];
 	}
 
 	public static EnemyTypeInfo GetEnemyInfo(int level,int typeofenemies,Constants.ENEMY_TYPES type){
@@ -94,74 +93,62 @@ public class SpawnLevelData {
 	public static float getPlayerAttack(int level){
 		// level is converted to float before dividing, so level 25 gives 25 / 100 * 60 = 15
 		// attack, not zero.
-		float playerAttack = level / MaxLevels * MAX_PLAYER_ATTACK;
-		return playerAttack;
+		return level / MaxLevels * MAX_PLAYER_ATTACK;
 	}
 
 	public static float getPlayerHealth(int level)
 	{
-		float playerHealth = level / MaxLevels * MAX_PLAYER_HEALTH;
-		return playerHealth;
+		return level / MaxLevels * MAX_PLAYER_HEALTH;
 	}
 
 	public static int GetTotalLevelEnemies(int level){
 		// Truncated toward zero: level 37 gives (int)37.0 = 37 enemies, level 1.5-equivalent
 		// fractions are dropped.
-		int totalLevelCount = (int)(level / MaxLevels * Max_LEVEL_TOTALENEMYCOUNT);
-		
-		return totalLevelCount;
+		return (int)(level / MaxLevels * Max_LEVEL_TOTALENEMYCOUNT);
 	}
 	/// <summary>
-	/// The first argument is a total enemy count, not a level; a typeofenemies of zero throws a
-	/// divide-by-zero.
+	/// A typeofenemies of zero throws a divide-by-zero.
 	/// </summary>
-	public static float getTypeCount(int level,int typeofenemies)
+	public static float getTypeCount(int totalEnemies,int typeofenemies)
 	{
 		int count = 0;
 		// Ceiling division: 37 enemies over 3 types gives 13 per type.
-		if (level % typeofenemies == 0) {
-			count = level / typeofenemies;
+		if (totalEnemies % typeofenemies == 0) {
+			count = totalEnemies / typeofenemies;
 		} else {
-			count = level / typeofenemies + 1;
+			count = totalEnemies / typeofenemies + 1;
 		}
 
 		return count;
 	}
 	public static float getTypeAttack(int level,float MultiplyFactor)
 	{
-		float attack = level / MaxLevels * MaxSoldier_attack * MultiplyFactor;
-		return attack;
+		return level / MaxLevels * MaxSoldier_attack * MultiplyFactor;
 	}
 	public static float getTypeHealth(int level,float MultiplyFactor)
 	{
-		float Health = level / MaxLevels * MaxSoldier_HEALTH * MultiplyFactor;
-		return Health;
+		return level / MaxLevels * MaxSoldier_HEALTH * MultiplyFactor;
 	}
 	public static float getTypeXPGained(int level,float MultiplyFactor)
 	{
-		float XPGAINED = level / MaxLevels * MaxSoldier_XP_GAINED * MultiplyFactor;
-		return XPGAINED;
+		return level / MaxLevels * MaxSoldier_XP_GAINED * MultiplyFactor;
 	}
 	public static float getTypeKillCashValue(int level,float MultiplyFactor)
 	{
 		// Kill cash and gold ignore the level and depend only on the type factor.
-		float KillCash = MaxSoldier_KILLCASHVALUE * MultiplyFactor;
-		return KillCash;
+		return MaxSoldier_KILLCASHVALUE * MultiplyFactor;
 	}
 	public static float getTypeKillGoldValue(int level,float MultiplyFactor)
 	{
-		float killGold = MaxSoldier_E_KILLGOLDVALUE * MultiplyFactor;
-		return killGold;
+		return MaxSoldier_E_KILLGOLDVALUE * MultiplyFactor;
 	}
 	public static float getTypeFireRate(int level)
 	{
-		float firerate=10;
-		return firerate;	
+		return 10;
 	}
 	public static float getTypeFireInterval(int level)
 	{
-		float fireInterval=10;
-		return fireInterval;	
+		return 10;
 	}
 
 }
