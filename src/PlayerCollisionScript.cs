@@ -71,7 +71,7 @@ public class PlayerCollisionScript : MonoBehaviour
     public void ActivateShield()
     {
         sheildSprite.gameObject.SetActive(true);
-        CurrentSheild = 30f;
+        CurrentSheild = Constant.MAX_PLAYER_SHEILD;
     }
 
     #region Collider events
@@ -134,7 +134,7 @@ public class PlayerCollisionScript : MonoBehaviour
                 // player.
                 if (bullet.isCoin && !bullet.isLaser)
                 {
-                    colObject.gameObject.GetComponent<PlayerBullet>().Recycle();
+                    bullet.Recycle();
                     capturedCoins += bullet.coinValue;
                     return;
                 }
@@ -143,7 +143,7 @@ public class PlayerCollisionScript : MonoBehaviour
                 Constant.enemyDeathStreek = 0;
                 if(!bullet.isLaser)
                 {
-                    colObject.gameObject.GetComponent<PlayerBullet>().Recycle();
+                    bullet.Recycle();
                 }
                 if (CurrentSheild > 0)
                     Constant.getSoundManager().playSound(Constant.Sounds.PLAYERSHIELDHIT);
