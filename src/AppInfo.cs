@@ -76,8 +76,7 @@ public class AppInfo {
 	}
 
 	/// <summary>
-	/// Same string form as isUpdateAvailable; the field name differs from the property name
-	/// isResetLocalLists.
+	/// Same string form as isUpdateAvailable.
 	/// </summary>
 	string _clearList;
 	public string isResetLocalLists {

@@ -19,10 +19,6 @@ public class LeaderBoard {
 	double _WeeklyRemainingSeconds;
 	double _dailyRemainingSeconds;
 	double _MonthlyRemainingSeconds;
-	/// <summary>
-	/// The dily spelling is part of the property name dilyRewardLeaderBoard; renaming either breaks
-	/// every caller.
-	/// </summary>
 	List<LeaderboarRewardBO> _dilyRewardLeaderBoard;
 
 	List<LeaderboarRewardBO> _WeeklyRewardLeaderBoard;

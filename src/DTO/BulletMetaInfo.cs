@@ -3,8 +3,7 @@ using UnityEngine;
 namespace DTO
 {
 		/// <summary>
-		/// Stats for one bullet type; the demage spelling is kept as is since callers use that
-		/// name.
+		/// Stats for one bullet type.
 		/// </summary>
 		public class BulletMetaInfo
 		{

@@ -9,9 +9,6 @@ namespace DTO
 	{
 
 			
-		/// <summary>
-		/// The dafaultBullet name is kept as written because callers use that property.
-		/// </summary>
 		public UnitMetaInfo(int id, string name, Constant.Theater theater, int speed, int health, int dafaultBullet)
 		{
 
